@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
+using Vuforia;
 
 public class Host
 {
@@ -28,15 +29,27 @@ public class Host
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string command = words.Length > 0 ? words[0] : "";
-        string name = words.Length == 2 ? words[1] : null;
+        string name = words.Length == 2 ? words[1] : "";
         if (command == "quit")
         {
             return false;
         }
-        else if (command == "press" && name != null && Scenes.buttons.TryGetValue(name, out GameObject button))
+        else if (command == "press" && Scenes.buttons.TryGetValue(name, out GameObject button))
         {
             Scenes.press(name, button);
             Engine.Run(PressTime);
+        }
+        else if (command == "card" && Scenes.cards.ContainsKey(name) && GameObject.Find("ObjectPlacementManager") != null)
+        {
+            Scenes.Found(name);
+        }
+        else if (command == "lost" && words.Length == 1)
+        {
+            Scenes.Lost();
+        }
+        else if (command == "app" && (name == "pause" || name == "resume"))
+        {
+            VuforiaARController.Instance.RaisePaused(name == "pause");
         }
         else if (command == "wait" && float.TryParse(name, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
         {

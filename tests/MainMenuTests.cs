@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -40,13 +41,18 @@ public class MainMenuTests : Session
         Scenes.press("start", button);
         Engine.Run(0.1f);
         Assert.True(button.transform.localScale.x < 0.95f);
-        string shown = Run("wait 0.7", "show");
+        string early = Run("wait 0.7", "show"), later = Run("wait 0.1", "show");
 
         Assert.Equal(1f, button.transform.localScale.x);
-        Assert.Contains("panels: start (0.00, -2000.00, 0.00)", shown);
-        Assert.Contains("menus shown: StartMenu, LoadingMenu", shown);
-        Assert.Contains("02.MasterScene_1080", log.ToString());
+        Assert.Contains("panels: start (0.00, -2000.00, 0.00)", early);
+        Assert.Contains("menus shown: StartMenu, LoadingMenu", early);
+        Assert.Matches(@"loading: fill 0\.(\d+), text \1%", early);
+        Assert.True(Percent(early) < Percent(later));
+        Run("wait 1");
+        Assert.Equal("02.MasterScene_1080", Engine.sceneName);
     }
+
+    private static int Percent(string shown) => int.Parse(Regex.Match(shown, @"text (\d+)%").Groups[1].Value);
 
     [Fact]
     public void AnUnknownStoredLayoutLeavesTheLoadingScreenUp()
