@@ -175,10 +175,12 @@ namespace UnityEngine
     public class AsyncOperation
     {
         internal string sceneName;
+        // The load takes this many frames.
+        internal const int frames = 20;
         internal int steps;
 
-        public float progress => Math.Min(1f, steps / 20f);
-        public bool isDone => steps >= 20;
+        public float progress => (float)steps / frames;
+        public bool isDone => steps >= frames;
     }
 
     public class Camera : Behaviour
@@ -405,7 +407,8 @@ namespace UnityEngine
             foreach (Routine routine in routines.Where(r => r.resume <= time + deltaTime / 2).ToList()) Step(routine);
             foreach (AsyncOperation operation in loads.ToList())
             {
-                if (++operation.steps < 20) continue;
+                operation.steps++;
+                if (!operation.isDone) continue;
                 loads.Remove(operation);
                 pending = operation.sceneName;
             }
