@@ -69,10 +69,9 @@ public class MasterSceneButtonsManager : MonoBehaviour {
         // While no narration player exists, all player buttons are shown as enabled and the mute
         // and play flags are reset. A newly spawned narration therefore starts unmuted and marked
         // as playing.
-        GameObject exist;
-        exist = GameObject.Find("AudioPlayer(Clone)");
+        GameObject audioPlayerInstance = GameObject.Find("AudioPlayer(Clone)");
 
-        if (exist == null) {
+        if (audioPlayerInstance == null) {
                
                     pauseButton.GetComponent<Image>().color = enableColor;
                     audioButton.GetComponent<Image>().color = enableColor;
