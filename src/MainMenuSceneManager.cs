@@ -26,7 +26,7 @@ public class MainMenuSceneManager : MonoBehaviour {
 
     private string dataPath;
 
-    private ApplicationData appDataClass;
+    private ApplicationData appData;
 
     // Use this for initialization
     void Start () {

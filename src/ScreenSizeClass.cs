@@ -7,7 +7,7 @@ public class ScreenSizeClass : MonoBehaviour
     public string screenSize;
     private string dataPath;
     private float aspectRatio;
-    private ApplicationData appDataClass;
+    private ApplicationData appData;
 
     private void Awake()
     {
@@ -47,10 +47,10 @@ public class ScreenSizeClass : MonoBehaviour
             screenSize = "screen-1536";
         }
 
-        appDataClass = new ApplicationData();
-        appDataClass.screenSize = screenSize;
+        appData = new ApplicationData();
+        appData.screenSize = screenSize;
 
-        string serializedData = JsonConvert.SerializeObject(appDataClass);
+        string serializedData = JsonConvert.SerializeObject(appData);
 
         File.WriteAllText(dataPath, serializedData);
 
@@ -78,10 +78,10 @@ public class ScreenSizeClass : MonoBehaviour
         {
             // Overwrites the file just written so the stored size matches the 2200 layout that is
             // loaded.
-            appDataClass = new ApplicationData();
-            appDataClass.screenSize = "screen-2200";
+            appData = new ApplicationData();
+            appData.screenSize = "screen-2200";
 
-            string newSerializedData = JsonConvert.SerializeObject(appDataClass);
+            string newSerializedData = JsonConvert.SerializeObject(appData);
 
             File.WriteAllText(dataPath, newSerializedData);
             Application.LoadLevel("01.MainMenu_2200");
